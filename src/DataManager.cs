@@ -24,7 +24,7 @@ public class DataManager{
 				UIManager.instance.Levels [i - 1].GetComponent<LevelEditor> ().levelLock.SetActive (false);
 
 			}
-			if (currentLevel < 30) {
+			if (currentLevel <= 30) {
 				// After the loop, i equals currentLevel, so level 5 unlocks indices 0 to 4.
 				UIManager.instance.Levels [i - 1].GetComponent<LevelEditor> ().levelLock.SetActive (false);
 			} 
@@ -33,11 +33,13 @@ public class DataManager{
 		else
 		{
 			ds = new DataStore (1, false, false, 0);
+			data = JsonUtility.ToJson (ds);
 			PlayerPrefs.SetString ("Lvl" + 1,data);
 			UIManager.instance.Levels [0].GetComponent<LevelEditor> ().levelLock.SetActive (false);
 			for (int i = 2; i <= 30; i++)
 			{
 				ds = new DataStore (i,true, false, 0); 
+				data = JsonUtility.ToJson (ds);
 				PlayerPrefs.SetString ("Lvl" + i,data);
 			}
 
@@ -59,7 +61,7 @@ public class DataManager{
 		string levelNumber = currentLevelName.Substring (5);
 		Debug.Log ("currentLevelNumber : " + levelNumber);
 		Debug.Log ("currentLevel : " + currentLevel);
-		currentLevelName = "Level" + levelNumber;
+		currentLevelName = "Lvl" + levelNumber;
 		Debug.Log ("currentLevelName : " + currentLevelName);
 		string getLevelInfoData = PlayerPrefs.GetString (currentLevelName); 	
 		Debug.Log ("currentLvlName :"+getLevelInfoData);

@@ -332,10 +332,12 @@ public class UIManager : MonoBehaviour
 
     public void OnMoreGames()
     {
+        Application.OpenURL("market://search?q=pub:" + Application.companyName);
     }
 
     public void OnReview()
     {
+        Application.OpenURL("market://details?id=" + Application.bundleIdentifier);
     }
 
     /*
