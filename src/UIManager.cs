@@ -512,6 +512,7 @@ public class UIManager : MonoBehaviour
     public void OnContinue()
     {
         Time.timeScale = 1;
+        flag = false;
         this.pausePanel.gameObject.SetActive(false);
         this.inGamePlayPanel.gameObject.SetActive(true);
     }
@@ -654,7 +655,7 @@ public class UIManager : MonoBehaviour
 
             // The checks use strict greater-than, so a score exactly equal to minScore earns no
             // star.
-            if (counter > minScore[currentLevel - 1]) //based on score and level first star is placed
+            if (stars == 0 && counter > minScore[currentLevel - 1]) //based on score and level first star is placed
             {
                 LevelComplete.instance.stars[0].transform.GetChild(0).gameObject.SetActive(true);
                 LevelComplete.instance.stars[0].transform.GetChild(0).GetComponent<TweenScale>().Play();
@@ -662,14 +663,14 @@ public class UIManager : MonoBehaviour
                 stars = 1;
             }
 
-            if (counter > minScore[currentLevel - 1] + 500)
+            if (stars == 1 && counter > minScore[currentLevel - 1] + 500)
             {
                 LevelComplete.instance.stars[1].transform.GetChild(0).gameObject.SetActive(true);
                 LevelComplete.instance.stars[1].transform.GetChild(0).GetComponent<TweenScale>().Play();
                 SoundManger.instance.StarSound();
                 stars = 2;
             }
-            if (counter > minScore[currentLevel - 1] + 1000)
+            if (stars == 2 && counter > minScore[currentLevel - 1] + 1000)
             {
                 LevelComplete.instance.stars[2].transform.GetChild(0).gameObject.SetActive(true);
                 LevelComplete.instance.stars[2].transform.GetChild(0).GetComponent<TweenScale>().Play();

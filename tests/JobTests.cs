@@ -154,6 +154,8 @@ public class JobTests
         Run("wait 1.1", "Escape");
         Assert.Equal(1, Time.timeScale);
         Assert.True(Shown(UI.inGamePlayPanel));
+        Run("Escape", "wait 1.1", "OnContinue", "Escape");
+        Assert.True(Shown(UI.pausePanel));
     }
 
     [Fact]
@@ -167,7 +169,7 @@ public class JobTests
         var shown = Run("wait 2");
         Assert.Equal("1250", LevelComplete.instance.score.text);
         Assert.Contains("stars: 2", Host.View());
-        Assert.Contains("Sound: starAudio plays", shown);
+        Assert.Equal(2, shown.Split("Sound: starAudio plays").Length - 1);
         Assert.Contains("currentLvlName :{\"levelNo\":1,", shown);
         Assert.Equal(1, PlayerPrefs.GetInt("LevelCompleted"));
     }
