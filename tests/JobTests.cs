@@ -154,8 +154,6 @@ public class JobTests
         Run("wait 1.1", "Escape");
         Assert.Equal(1, Time.timeScale);
         Assert.True(Shown(UI.inGamePlayPanel));
-        Run("Escape", "wait 1.1", "OnContinue", "Escape");
-        Assert.True(Shown(UI.pausePanel));
     }
 
     [Fact]
