@@ -66,7 +66,7 @@ public class UIManager : MonoBehaviour
     private DataStore ds; //custom script to store all the data
     private string data;
 
-    private bool flag; // boolean value used in back button
+    private bool canContinueOnEscape; // boolean value used in back button
 
     public static bool isLeftOrRight; //boolean value for bike selection panel
 
@@ -152,9 +152,9 @@ public class UIManager : MonoBehaviour
             {
                 OnPause();
                 // With the paused time scale, this 0.000001 s wait takes about 60 frames, about a
-                // second at 60 fps. Until then flag stays false, so the same Escape press cannot
-                // resume the game further down.
-                StartCoroutine("FalseBooleanValue");
+                // second at 60 fps. Until then canContinueOnEscape stays false, so the same Escape
+                // press cannot resume the game further down.
+                StartCoroutine("AllowContinueOnEscape");
             }
             // An alpha of exactly 1 is what marks the level panel as showing here.
             if (levelPanel.alpha == 1)
@@ -162,10 +162,10 @@ public class UIManager : MonoBehaviour
                 OnBack();
 
             }
-            if (pausePanel.gameObject.activeSelf && flag)
+            if (pausePanel.gameObject.activeSelf && canContinueOnEscape)
             {
                 OnContinue();
-                flag = false;
+                canContinueOnEscape = false;
             }
             if (setting.gameObject.activeSelf)
             {
@@ -230,10 +230,10 @@ public class UIManager : MonoBehaviour
         this.bikeSelectionPanel.gameObject.SetActive(true);
     }
 
-    IEnumerator FalseBooleanValue() //boolean value used in back buttonfunction
+    IEnumerator AllowContinueOnEscape() //boolean value used in back buttonfunction
     {
         yield return new WaitForSeconds(0.000001f);
-        flag = true;
+        canContinueOnEscape = true;
     }
 
 
@@ -512,7 +512,7 @@ public class UIManager : MonoBehaviour
     public void OnContinue()
     {
         Time.timeScale = 1;
-        flag = false;
+        canContinueOnEscape = false;
         this.pausePanel.gameObject.SetActive(false);
         this.inGamePlayPanel.gameObject.SetActive(true);
     }
