@@ -78,7 +78,7 @@ public class UIManager : MonoBehaviour
     public UISlider Temp;
 
     public static int adscounter;
-    static int launchcaunt = 0;
+    static int launchCount = 0;
 
     int count;
     bool LevelCompleteCheck;
@@ -118,11 +118,11 @@ public class UIManager : MonoBehaviour
         if (Application.internetReachability != NetworkReachability.NotReachable
            && Application.platform != RuntimePlatform.OSXEditor)
         {
-            // launchcaunt is static and alternates between 1 and 0 on each online start.
-            launchcaunt++;
-            if (launchcaunt == 2)
+            // launchCount is static and alternates between 1 and 0 on each online start.
+            launchCount++;
+            if (launchCount == 2)
             {
-                launchcaunt = 0;
+                launchCount = 0;
             }
         }
 
