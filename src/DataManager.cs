@@ -20,7 +20,6 @@ public class DataManager{
 			for (; i <= currentLevel-1 ; i++)
 			{
 				Debug.Log ("Current Level : "+currentLevel.ToString());
-				string LevelData = PlayerPrefs.GetString ("Lvl" + i);
 				UIManager.instance.Levels [i - 1].GetComponent<LevelEditor> ().levelLock.SetActive (false);
 
 			}

@@ -264,7 +264,7 @@ public class UIManager : MonoBehaviour
     IEnumerator LoadLevel() //used in loadin levelpanel when level si selected loading the level gameobjects based on level number selected
     {
         this.levelDisplay.text = "Level " + currentLevel;
-        var async = Application.LoadLevelAsync(currentLevelName);
+        Application.LoadLevelAsync(currentLevelName);
         // The bar fills on a random timer and does not read the async load's progress. It rises on
         // average 0.25 per second, so it takes about 4 seconds. The loop ends only once the slider
         // holds exactly 1, so it relies on the slider clamping its value.
