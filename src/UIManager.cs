@@ -165,7 +165,6 @@ public class UIManager : MonoBehaviour
             if (pausePanel.gameObject.activeSelf && canContinueOnEscape)
             {
                 OnContinue();
-                canContinueOnEscape = false;
             }
             if (setting.gameObject.activeSelf)
             {
